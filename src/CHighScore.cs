@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Draws the running score with IMGUI; position and font size are passed through getMWidth and
+/// getMHeight.
+/// </summary>
+public class CHighScore : MonoBehaviour
+{
+	
+	public GUIStyle bubbleStyle;
+	public int fontSize;
+	public Vector2 ScorePos;
+	static string _bubbleTxt;
+	Vector3 rectPosition;
+	
+	
+	// Use this for initialization
+	void Awake ()
+	{		
+		rectPosition = Camera.main.WorldToScreenPoint (gameObject.transform.position);
+		bubbleStyle.fontSize = Mathf.FloorToInt (CCAppController.getMWidth (fontSize));
+		
+	}
+
+	void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		// Rebuilt every frame, so a SetText value lasts only until the next Update.
+		_bubbleTxt = "Score : " + CCAppController.Cscore;	
+	}
+
+	void OnGUI ()
+	{
+		GUI.Label (new Rect (CCAppController.getMWidth (ScorePos.x), CCAppController.getMHeight (ScorePos.y), 0, 0), _bubbleTxt, bubbleStyle);		
+	}
+
+	public static void SetText (string bubbleTxt)
+	{	
+		_bubbleTxt = bubbleTxt;		
+	}
+	
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+public class CTimer : MonoBehaviour
+{
+	public GameObject timeOver;
+	public float timer;
+	public GUIStyle testFont;
+	private string secondss;
+	public static string totalTime;
+	public Vector2 timerPosition;
+	bool GameEnd;
+
+	void Start ()
+	{		
+		GameEnd = false;
+	}
+	
+	void Update ()
+	{
+		
+	}
+
+	/// <summary>
+	/// Counts down in FixedUpdate, where Time.deltaTime returns the fixed step; at zero it shows
+	/// timeOver and disables itself.
+	/// </summary>
+	void FixedUpdate ()
+	{
+		if (!GameEnd) {
+			timer -= Time.deltaTime;
+		}
+		if (timer <= 0) {
+			GameEnd = true;
+			CCAppController.Ctimeover = true;
+			timeOver.SetActive (true);
+			gameObject.SetActive (false);
+		}
+		// Truncates toward zero and pads to two digits, so 7.9 shows "07".
+		int seconds = (int)(timer);		
+		secondss = seconds.ToString ();
+		if (secondss.Length == 1) {
+			secondss = "0" + secondss;
+		}
+	}
+
+	void OnGUI ()
+	{	
+		testFont.fontSize = (int)CCAppController.getMWidth (35);
+		totalTime = secondss;
+		GUI.Label (new Rect (CCAppController.getMWidth (timerPosition.x), CCAppController.getMHeight (timerPosition.y), 0, 0), totalTime, testFont);
+	}
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Both Unity callbacks are empty, so this component has no behaviour.
+/// </summary>
+public class assigncamera : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
