@@ -17,7 +17,7 @@ public class CCAppController : MonoBehaviour
 	
 	public static bool backScreen = false;
 	public static bool gameOver = false;
-	public static bool volume=false;
+	public static bool volume=true;
 	
 	
 	public static int Cscore;
@@ -30,6 +30,13 @@ public class CCAppController : MonoBehaviour
 
 
 	public static bool Cbombing =false;
+
+	public static int Bscore, Dscore, Escore, Fscore, Fhighscore, FnoOfGames, Dmissed, Ejellylength, scene, animAt;
+	public static float Bend;
+	public static bool Btilting, Bletstart, Bchalbhai, Dgameover, Dfruitdestroy, Etimeover, Ftimeover;
+	public static bool chartBoostShow, chartBoostMainMenu;
+	public static bool music = true;
+	public static bool IsMusick = true;
 	
 	/// <summary>
 	/// The int overloads cut off the fraction, for example 25 * 1.5 gives 37. The float overloads
@@ -62,10 +69,16 @@ public class CCAppController : MonoBehaviour
 	{
 		// Keeps this object through scene loads.
 		DontDestroyOnLoad (gameObject);	
+		SrceenScaling ();
 	}
 	
+	/// <summary>
+	/// The design size is 480 x 800.
+	/// </summary>
 	void SrceenScaling ()
 	{
+		scaleW = Screen.width / 480f;
+		scaleH = Screen.height / 800f;
 	}
 	
 	

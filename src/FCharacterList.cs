@@ -24,7 +24,7 @@ public class FCharacterList : MonoBehaviour
 		// The ten entries keep this order; readers index them from 0 to 9.
 		charList.Add(character1);
 		charList.Add(character2);
-		charList.Add(character2);
+		charList.Add(character3);
 		charList.Add(character4);		
 		charList.Add(character5);
 		charList.Add(character6);

@@ -32,7 +32,7 @@ public class TyreMove : MonoBehaviour {
 	public void TyresMove(){
 		for (int i = 0; i<tyres.Length; i++) {
 
-			iTween.RotateBy(tyres[i],iTween.Hash("z",-360, "speed",30, "easetype","looptype" , "loop", iTween.EaseType.linear));
+			iTween.RotateBy(tyres[i],iTween.Hash("z",-360, "speed",30, "easetype",iTween.EaseType.linear , "looptype", "loop"));
 		}
 		
 		
