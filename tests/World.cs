@@ -98,5 +98,7 @@ public abstract class World
 		Host.Frame();
 	}
 
+	protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(((Vector2)(expected - actual)).magnitude < 1e-3 && System.Math.Abs(expected.z - actual.z) < 1e-3, expected + " != " + actual);
+
 	protected static bool Logged(string text) => Host.log.Any(l => l != null && l.Contains(text));
 }
