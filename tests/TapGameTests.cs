@@ -19,14 +19,6 @@ public class TapGameTests : World
 		DProjectManager.isReplay = false;
 	}
 
-	/// <summary>A 960 x 1600 screen: twice the design size.</summary>
-	protected static void Scaled()
-	{
-		Screen.width = 960;
-		Screen.height = 1600;
-		Make<CCAppController>("App");
-	}
-
 	MiniGame Gate(string scene, bool replay)
 	{
 		DProjectManager.loadSceneName = scene;

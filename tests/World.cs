@@ -98,6 +98,14 @@ public abstract class World
 		Host.Frame();
 	}
 
+	/// <summary>A 960 x 1600 screen: twice the design size.</summary>
+	protected static void Scaled()
+	{
+		Screen.width = 960;
+		Screen.height = 1600;
+		Make<CCAppController>("App");
+	}
+
 	protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(((Vector2)(expected - actual)).magnitude < 1e-3 && System.Math.Abs(expected.z - actual.z) < 1e-3, expected + " != " + actual);
 
 	protected static bool Logged(string text) => Host.log.Any(l => l != null && l.Contains(text));
