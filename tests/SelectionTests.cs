@@ -120,6 +120,8 @@ public class SelectionTests : World
 		SceneLoader.LoadSceneByName("CheckUp");
 		Host.Frame();
 		Assert.Equal("CheckUp", Application.loadedLevelName);
+		SceneLoader.LoadScene((SceneToLoad)0);
+		Assert.True(Logged("Scene '0' couldn't be loaded"));
 	}
 
 	[Fact]
