@@ -127,17 +127,14 @@ namespace UnityEngine
 			return methods[(type, name, args)] = found;
 		}
 
-		/// <summary>Calls a message by name, whatever its access; a routine it returns is started.</summary>
+		/// <summary>Calls a message by name, whatever its access.</summary>
 		internal static object Call(MonoBehaviour m, string name, object[] args = null)
 		{
 			MethodInfo mi = Find(m.GetType(), name, args?.Length ?? 0) ?? (args == null ? null : Find(m.GetType(), name, 0));
 			if (mi == null) return null;
 			try
 			{
-				object result = mi.Invoke(m, mi.GetParameters().Length == 0 ? null : args);
-				if (result is IEnumerator routine && IsMessage(name))
-					m.StartCoroutine(routine);
-				return result;
+				return mi.Invoke(m, mi.GetParameters().Length == 0 ? null : args);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -145,8 +142,6 @@ namespace UnityEngine
 				return null;
 			}
 		}
-
-		static bool IsMessage(string name) => name == "Start" || name.StartsWith("OnCollision");
 
 		internal static bool Send(GameObject go, string name, object[] args, bool requireReceiver)
 		{
@@ -290,7 +285,7 @@ namespace UnityEngine
 		{
 			var current = new HashSet<(Object, Object)>();
 			Pairs(Enabled<Collider2D>().ToList(), c => c.bounds, c => c.GetComponentInParent<Rigidbody2D>() != null, current,
-				(a, b) => Send(a.gameObject, "OnCollisionEnter2D", new object[] { new Collision2D { gameObject = b.gameObject, collider = b } }, false));
+				(a, b) => Send(a.gameObject, "OnCollisionEnter2D", new object[] { new Collision2D { gameObject = b.gameObject } }, false));
 			Pairs(Enabled<Collider>().ToList(), c => c.bounds, c => c.GetComponentInParent<Rigidbody>() != null, current,
 				(a, b) => Send(a.gameObject, "OnCollisionEnter", new object[] { new Collision { gameObject = b.gameObject } }, false));
 			touching = current;

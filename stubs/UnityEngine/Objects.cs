@@ -226,7 +226,7 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Host.now + time, Host.frame));
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentValue;
@@ -237,7 +237,6 @@ namespace UnityEngine
 		public Transform parent { get => parentValue; set => SetParent(value); }
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		public Vector3 lossyScale => parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale);
 		public Quaternion rotation

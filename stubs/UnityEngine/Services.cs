@@ -16,17 +16,14 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		/// <summary>The frame's scaled step; the fixed step inside FixedUpdate.</summary>
 		public static float deltaTime { get; internal set; }
-		/// <summary>Scaled seconds since the start.</summary>
-		public static float time => (float)Host.now;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -150,8 +147,7 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
 	}
 
 	/// <summary>A real download: http(s) through HttpClient, file:// from disk.</summary>
