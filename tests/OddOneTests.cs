@@ -80,8 +80,7 @@ public class OddOneTests : World
 	public void TheOddOneTimerEndsTheGame()
 	{
 		Scaled();
-		GameObject over = new GameObject("Over");
-		over.SetActive(false);
+		GameObject over = Hidden("Over");
 		var timer = Make<FTimer>("Timer", t => { t.timer = 3.5f; t.timeOver = over; t.testFont = new GUIStyle(); t.timerPosition = new Vector2(1, 2); });
 		Host.Run(0.1f);
 		Assert.Equal((new Rect(2, 4, 0, 0), "03", 61), Host.labels.Single());
@@ -118,8 +117,7 @@ public class OddOneTests : World
 	public void FPlayHidesTheStartPanelOnATap()
 	{
 		var panel = new GameObject("Panel");
-		GameObject shown = new GameObject("Sound");
-		shown.SetActive(false);
+		GameObject shown = Hidden("Sound");
 		Make<FPlay>("Play", p => { p.gameObject.AddComponent<BoxCollider2D>(); p.plays = new[] { shown }; }, panel.transform);
 		Tap(Vector3.zero);
 		Assert.False(panel.activeSelf);

@@ -32,13 +32,6 @@ public class TapGameTests : World
 		});
 	}
 
-	static GameObject Hidden(string name)
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
 	[Fact]
 	public void TheGateSetsTheTargetAndStartsTheRightGame()
 	{

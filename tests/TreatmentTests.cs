@@ -23,13 +23,6 @@ public abstract class Treatment : World
 	protected static bool Shown(GameObject go) => go.GetComponent<SpriteRenderer>().enabled;
 	protected static bool Animating(GameObject go) => go.GetComponent<Animator>().enabled;
 
-	protected static GameObject Hidden(string name)
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		return go;
-	}
-
 	/// <summary>A tool with a body dropped onto the object: a 2D collision, as the drag would make.</summary>
 	protected static void Hit(Component target, string name = "Tool")
 	{

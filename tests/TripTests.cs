@@ -11,7 +11,7 @@ public class TripTests : World
 		Particles();
 	}
 
-	static SpriteRenderer Hidden(string name, string tag = "Untagged")
+	static SpriteRenderer Unseen(string name, string tag = "Untagged")
 	{
 		var r = new GameObject(name) { tag = tag }.AddComponent<SpriteRenderer>();
 		r.enabled = false;
@@ -21,7 +21,7 @@ public class TripTests : World
 	void Drive<T>(float endX, string next) where T : MonoBehaviour
 	{
 		foreach (string n in new[] { "bg", "front", "back", "rim1", "rim2", "car" }) new GameObject(n);
-		SpriteRenderer[] shown = { Hidden("zoom", "zoomcar"), Hidden("screen", "carscreen") };
+		SpriteRenderer[] shown = { Unseen("zoom", "zoomcar"), Unseen("screen", "carscreen") };
 		var indicator = new GameObject("indicator");
 		T button = Make<T>("Go", b => { b.gameObject.AddComponent<Button>(); b.gameObject.AddComponent<Image>(); Set(b, "indicator", indicator); });
 		Transform bg = GameObject.Find("bg").transform, front = GameObject.Find("front").transform;
@@ -123,7 +123,7 @@ public class TripTests : World
 	public void FoldedClothesDropIntoTheCartsThenTheTripGoesOn()
 	{
 		GameObject[] tyres = Walkers();
-		GameObject[] hands = { Hidden("redhand").gameObject, Hidden("maghand").gameObject, Hidden("bluehand").gameObject };
+		GameObject[] hands = { Unseen("redhand").gameObject, Unseen("maghand").gameObject, Unseen("bluehand").gameObject };
 		foreach (GameObject h in hands) h.AddComponent<Animator>().enabled = false;
 		GameObject cart1 = new GameObject("cart1"), cart2 = new GameObject("cart2");
 		GameObject[] popUps = { new GameObject("Pop1"), new GameObject("Pop2"), new GameObject("Pop3") };

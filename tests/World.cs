@@ -39,6 +39,13 @@ public abstract class World
 		return c;
 	}
 
+	protected static GameObject Hidden(string name)
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
 	protected static GameObject Obj(string name, Component parent = null, params Type[] components)
 	{
 		var go = new GameObject(name);
