@@ -127,10 +127,14 @@ namespace UnityEngine
 			return methods[(type, name, args)] = found;
 		}
 
+		/// <summary>The method taking the arguments given, or else none.</summary>
+		static MethodInfo Message(Type type, string name, object[] args) =>
+			Find(type, name, args?.Length ?? 0) ?? (args == null ? null : Find(type, name, 0));
+
 		/// <summary>Calls a message by name, whatever its access.</summary>
 		internal static object Call(MonoBehaviour m, string name, object[] args = null)
 		{
-			MethodInfo mi = Find(m.GetType(), name, args?.Length ?? 0) ?? (args == null ? null : Find(m.GetType(), name, 0));
+			MethodInfo mi = Message(m.GetType(), name, args);
 			if (mi == null) return null;
 			try
 			{
@@ -147,7 +151,7 @@ namespace UnityEngine
 		{
 			bool received = false;
 			foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToList())
-				if (Find(m.GetType(), name, args?.Length ?? 0) != null || (args != null && Find(m.GetType(), name, 0) != null))
+				if (Message(m.GetType(), name, args) != null)
 				{
 					received = true;
 					Call(m, name, args);
@@ -278,15 +282,15 @@ namespace UnityEngine
 			sceneLoaded?.Invoke(scene);
 		}
 
-		static IEnumerable<T> Enabled<T>() where T : Behaviour =>
+		static List<T> Enabled<T>() where T : Behaviour =>
 			objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => c.enabled && !c.destroyed).ToList();
 
 		static void Collisions()
 		{
 			var current = new HashSet<(Object, Object)>();
-			Pairs(Enabled<Collider2D>().ToList(), c => c.bounds, c => c.GetComponentInParent<Rigidbody2D>() != null, current,
+			Pairs(Enabled<Collider2D>(), c => c.bounds, c => c.GetComponentInParent<Rigidbody2D>() != null, current,
 				(a, b) => Send(a.gameObject, "OnCollisionEnter2D", new object[] { new Collision2D { gameObject = b.gameObject } }, false));
-			Pairs(Enabled<Collider>().ToList(), c => c.bounds, c => c.GetComponentInParent<Rigidbody>() != null, current,
+			Pairs(Enabled<Collider>(), c => c.bounds, c => c.GetComponentInParent<Rigidbody>() != null, current,
 				(a, b) => Send(a.gameObject, "OnCollisionEnter", new object[] { new Collision { gameObject = b.gameObject } }, false));
 			touching = current;
 		}
