@@ -76,6 +76,7 @@ static class Program
 			.Select(n => new particleclass { id = n, particles = Host.Asset(n.ToString()).AddComponent<ParticleSystem>() }).ToList()));
 		Make<CompletionParticle>("CompletionParticle", c => Child("Stars", c).AddComponent<ParticleSystem>());
 		Make<AdMob>("AdMob");
+		Make<VungleScript>("VungleScript");
 		Make<GetLink>("GetLink");
 		Make<WaitAndChangeLevel>("WaitAndChangeLevel", w => { w.levelnumber = 1; w.changeOnStart = true; w.loadAfterTime = 2; });
 	}

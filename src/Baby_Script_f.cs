@@ -40,9 +40,8 @@ public class Baby_Script_f : MonoBehaviour
 			// anyway so no further clicks register.
 			if (i == 1) {
 				if (msg == "bluemom") {
-					// For "bluemom" an odd number means a boy; "pinkmom" uses the opposite parity,
-					// so the same roll gives opposite results.
-					if (number % 2 != 0) {
+					// As for "pinkmom" and the next scene, an even number means a boy.
+					if (number % 2 == 0) {
 						Destroy (gameObject.GetComponent<BoxCollider2D> ());
 						ProjectManager.PlaySound (SoundName.baby_crying, false, 0f);
 						ProjectManager.PlaySound (SoundName.its_a_boy, false, 0f);

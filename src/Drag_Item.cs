@@ -117,7 +117,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 						Debug.Log ("2");
 						currentSwip.Normalize ();
 						// After Normalize every component is already within -1 to 1, so only a
-						// positive x counts here; the scale is never applied.
+						// positive x counts here.
 						if (currentSwip.x > 0f && currentSwip.y > -1f && currentSwip.y < 1f) {
 
 							Debug.Log ("right swipe");
@@ -125,6 +125,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 								inst = true;
 								objGen = false;
 								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity);
+								move.transform.localScale = scl;
 							}
 						}
 					}

@@ -48,6 +48,7 @@ public class FSpawner : MonoBehaviour
 	{
 		position = new Vector3 (0f, 0f, 0f);
 		CCAppController.Ftimeover = false;
+		FSpriteClick.isClicked = false;
 		charList.Add(character1);
 		charList.Add(character2);
 		charList.Add(character3);

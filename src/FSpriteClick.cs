@@ -4,7 +4,8 @@ public class FSpriteClick : MonoBehaviour
 {
 	private GameObject spawner;
 	/// <summary>
-	/// Static, so one tap locks out every cell until CallDestroy clears it 0.5 s later.
+	/// Static, so one tap locks out every cell until CallDestroy clears it 0.5 s later, or a new
+	/// game's FSpawner does.
 	/// </summary>
 	public static bool isClicked=false;
 	public bool isOdd;

@@ -26,8 +26,8 @@ public class Locker : MonoBehaviour {
 	void Check()
 	{
 		// A level is unlocked when PlayerPrefs stores the string of LockID.None under its own
-		// LockID name.
-		if(PlayerPrefs.GetString(lockID.ToString())==LockID.None.ToString())
+		// LockID name and "Lock", apart from the int flag kept under the scene's name.
+		if(PlayerPrefs.GetString(lockID+"Lock")==LockID.None.ToString())
 		{
 			Unlock();
 		}

@@ -59,11 +59,11 @@ public class SceneLoader {
 		{
 			case "CheckUp":
 		        
-				PlayerPrefs.SetString(LockID.Surgery.ToString(),LockID.None.ToString());
+				PlayerPrefs.SetString(LockID.Surgery+"Lock",LockID.None.ToString());
 			break;
 
 			case "Surgery":
-				PlayerPrefs.SetString(LockID.babyCleaning.ToString(),LockID.None.ToString());
+				PlayerPrefs.SetString(LockID.babyCleaning+"Lock",LockID.None.ToString());
 				break;
 
 			default:

@@ -7,10 +7,10 @@ public class Sucking_script_f : MonoBehaviour
 	public GameObject secondLayer,cut1;
 	public GameObject nextPacket,CurrentPacket;
 	/// <summary>
-	/// Unlike the stitch counter, count is per instance, so one instance must see four matching
-	/// collisions to reach 4.
+	/// Like the stitch counter, count is static and shared by the four blood spots, so one hit on
+	/// each brings it to 4.
 	/// </summary>
-	private int count;
+	private static int count;
 
 	void Start () 
 	{

@@ -64,10 +64,15 @@ public class Transparency0_1 : MonoBehaviour {
         if (gameObject.GetComponent<SpriteRenderer>().color.a<=0)
         {
             CheckAndActivateNextIxon();
-            Destroy(gameObject);
             if (sendMessageOnCompletion)
             {
+                // The object goes in OnCompletion, after the message; its collider goes now.
+                Destroy(gameObject.GetComponent<BoxCollider2D>());
                 StartCoroutine(OnCompletion());
+            }
+            else
+            {
+                Destroy(gameObject);
             }
         }
     }
@@ -132,6 +137,10 @@ public class Transparency0_1 : MonoBehaviour {
         // named message.
         target.SendMessage(message);
         ResetValues();
+        if (gameObject.GetComponent<SpriteRenderer>().color.a <= 0)
+        {
+            Destroy(gameObject);
+        }
     }
 
     /// <summary>

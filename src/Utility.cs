@@ -14,8 +14,7 @@ public class Utility {
 		{
 			return false;
 		}
-		Vector2 point=getPositionVector2();
-		return collider.bounds.Contains(new Vector3(point.x,point.y,0));
+		return collider.OverlapPoint(getPositionVector2());
 	}
 
 	/// <summary>

@@ -126,6 +126,8 @@ public static class Vungle
 {
 	/// <summary>Vungle has no ad; a test's call may give it one.</summary>
 	public static bool adAvailable;
+	/// <summary>Raised a frame after a video is shown, when it has finished.</summary>
+	public static event Action videoFinished;
 	internal static void Reset() => adAvailable = false;
 	public static bool isAdvertAvailable(string placementID) => adAvailable;
 
@@ -134,6 +136,7 @@ public static class Vungle
 		if (!adAvailable) return;
 		adAvailable = false;
 		Debug.Log("Vungle video shown: " + placementID);
+		Host.nextFrame.Add(() => videoFinished?.Invoke());
 	}
 }
 

@@ -114,6 +114,26 @@ public class AdTests : World
 	}
 
 	[Fact]
+	public void AfterAVungleVideoTheMenusPlayStillLoadsTheCar()
+	{
+		Sounds();
+		Particles();
+		InterstitialAd.fill = false;
+		AdMobStarted();
+		Make<VungleScript>("Vungle");
+		Load("MainMenu");
+		Advertisement.ready = false;
+		Vungle.adAvailable = true;
+		typeof(ChartBoostGeneric).GetField("firstTimeOnMainMenu", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		Again(Chartboosts(ChartBoostGeneric.CallType.MainMenu));
+		Assert.StartsWith("Vungle", LastShown());
+		Make<MainMenuButtons>("Play").Play();
+		Host.Run(2.1f);
+		Assert.Equal("CarGame", Application.loadedLevelName);
+		Assert.Equal(1, AudioListener.volume);
+	}
+
+	[Fact]
 	public void TheAdDialogDisablesTheButtonsAndSwapsTheBanner()
 	{
 		AdMobStarted();

@@ -59,7 +59,6 @@ public class OddOneTests : World
 	public void ATapCountsAGameScoresTheOddCellAndBringsTheNextGrid()
 	{
 		CCAppController.Fscore = CCAppController.FnoOfGames = 0;
-		FSpriteClick.isClicked = false;
 		FSpawner spawner = Spawner(Pairs(true));
 		GameObject[] cells = Cells(spawner);
 		GameObject odd = cells.Single(c => c.GetComponent<FSpriteClick>().isOdd), common = cells.First(c => c != odd);
@@ -74,6 +73,10 @@ public class OddOneTests : World
 		Tap(common.transform.position);
 		Assert.Equal(1, CCAppController.Fscore);
 		Assert.Equal(2, CCAppController.FnoOfGames);
+		CCAppController.Ftimeover = true;
+		Host.Frame();
+		Tap(Cells(Spawner(Pairs(true))).Single(c => c.GetComponent<FSpriteClick>().isOdd).transform.position);
+		Assert.Equal(2, CCAppController.Fscore);
 	}
 
 	[Fact]

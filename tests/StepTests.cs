@@ -39,12 +39,12 @@ public class StepTests : Treatment
 	public void TheFirstTapOnTheMomRevealsABoyOrAGirl()
 	{
 		GameObject current = new GameObject("Current"), next = Hidden("Next"), layer = Hidden("Stitches");
-		foreach (var (mom, x, boyOn) in new[] { ("bluemom", -2, 1), ("pinkmom", 2, 0) })
+		foreach (var (mom, x) in new[] { ("bluemom", -2), ("pinkmom", 2) })
 		{
 			GameObject boy = Art("Boy"), girl = Art("Girl");
 			At<Baby_Script_f>("Mom", x, 0, b => { b.msg = mom; b.boy = boy; b.girl = girl; b.nextPacket = next; b.currentPacket = current; b.stitches_layer = layer; });
 			Tap(new Vector3(x, 0, 0));
-			bool isBoy = Drawn() % 2 == boyOn;
+			bool isBoy = Drawn() % 2 == 0;
 			Assert.Equal(isBoy, Shown(boy) && Animating(boy));
 			Assert.Equal(!isBoy, Shown(girl) && Animating(girl));
 			Assert.True(Playing(SoundName.baby_crying) && Playing(isBoy ? SoundName.its_a_boy : SoundName.its_a_girl));
@@ -99,11 +99,16 @@ public class StepTests : Treatment
 		Assert.Equal(1, inbox.pings);
 		var icon = Make<ActivateNextIcon>("Icon", a => a.NextIcon = Hidden("NextIcon"));
 		var container = new GameObject("Laser_Dust");
-		Transparency0_1[] dust = { Dust(Transparency.oneToZero, 1, "Dust", container.transform), Dust(Transparency.oneToZero, 1, "Dust", container.transform) };
+		Transparency0_1[] dust = { Dust(Transparency.oneToZero, 1, "Dust", container.transform, t => { t.sendMessageOnCompletion = true; t.target = inbox.gameObject; t.message = "Ping"; }),
+			Dust(Transparency.oneToZero, 1, "Dust", container.transform) };
 		dust[1].transform.position = new Vector3(3, 0, 0);
 		Host.Frame();
-		for (int i = 0; i < 6 && dust[0]; i++) Hit(dust[0], "Laser");
+		for (int i = 0; i < 6; i++) Hit(dust[0], "Laser");
+		Host.Run(0.4f);
+		Assert.True(dust[0] && inbox.pings == 1);
+		Host.Run(0.1f);
 		Assert.False(dust[0]);
+		Assert.Equal(2, inbox.pings);
 		Host.Frame();
 		Assert.False(container);
 		Assert.True(icon.NextIcon.activeSelf);
@@ -234,6 +239,28 @@ public class StepTests : Treatment
 				Assert.False(moved);
 			}
 		}
+		item.down = false;
+		item.right = true;
+		item.scl = new Vector3(2, 2, 1);
+		Press(Vector3.zero);
+		item.OnPointerDown(new PointerEventData());
+		MoveTo(new Vector3(3, 0, 0));
+		Assert.Equal(item.scl, item.move.transform.localScale);
+	}
+
+	[Fact]
+	public void ClipEventsAdvanceTheNextIconASecondLater()
+	{
+		var icon = Make<ActivateNextIcon>("Icon", a => a.NextIcon = Hidden("NextIcon"));
+		var shower = Make<StartStopAnimation>("Shower");
+		shower.SendMessage("ActivateNextIcon");
+		Host.Run(0.98f);
+		Assert.False(icon.NextIcon.activeSelf);
+		Host.Run(0.04f);
+		Assert.True(icon.NextIcon.activeSelf);
+		shower.SendMessage("ActivateNextIcon2");
+		Host.Run(1.02f);
+		Assert.False(shower);
 	}
 
 	[Fact]

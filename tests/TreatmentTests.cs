@@ -208,11 +208,10 @@ public class TreatmentTests : Treatment
 		foreach (Sucking_script_f s in spots) Hit(s);
 		Assert.True(Playing(SoundName.blood_sucking) && Playing(SoundName.dragdrop));
 		Assert.Equal(new[] { "moveNext", "moveNext1", "moveNext2", "moveNext3" }, blood.Select(b => b.GetComponent<Animator>().triggers.Single()));
-		for (int i = 0; i < 3; i++) Hit(spots[0]);
-		Host.Run(1.48f);
+		Host.Run(1.46f);
 		Assert.False(next.activeSelf);
 		Host.Run(0.04f);
-		Assert.True(next.activeSelf && !current.activeSelf && !spots[0].secondLayer.activeSelf);
+		Assert.True(next.activeSelf && !current.activeSelf && !spots[3].secondLayer.activeSelf);
 	}
 
 	[Fact]

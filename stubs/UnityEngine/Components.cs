@@ -55,6 +55,8 @@ namespace UnityEngine
 	public abstract class Collider2D : Behaviour
 	{
 		public abstract Bounds bounds { get; }
+		/// <summary>Whether the point lies inside, whatever the depth.</summary>
+		public bool OverlapPoint(Vector2 point) => bounds.Contains(new Vector3(point.x, point.y, bounds.center.z));
 	}
 
 	public class BoxCollider2D : Collider2D

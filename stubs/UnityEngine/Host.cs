@@ -14,6 +14,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<(MonoBehaviour target, string method, double at, int frame)> invokes = new List<(MonoBehaviour, string, double, int)>();
 		internal static readonly List<(Object target, double at)> destroys = new List<(Object, double)>();
+		internal static readonly List<Action> nextFrame = new List<Action>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static HashSet<(Object, Object)> touching = new HashSet<(Object, Object)>();
 		static GameObject mouseTarget;
@@ -39,7 +40,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToList()) DestroyNow(go);
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
+			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); nextFrame.Clear();
 			touching.Clear(); log.Clear(); openedURLs.Clear(); labels.Clear(); touches.Clear(); keys.Clear();
 			mouseTarget = null; mouseHeld = false; pendingScene = null; sceneLoaded = null;
 			now = fixedTime = 0; frame = 0;
@@ -76,6 +77,9 @@ namespace UnityEngine
 			Time.deltaTime = frameTime * Time.timeScale;
 			now += Time.deltaTime;
 			Input.NextFrame();
+			List<Action> due = nextFrame.ToList();
+			nextFrame.Clear();
+			due.ForEach(a => a());
 			foreach (MonoBehaviour m in Running())
 				if (!m.started && m.isActiveAndEnabled)
 				{
@@ -151,10 +155,10 @@ namespace UnityEngine
 		{
 			bool received = false;
 			foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToList())
-				if (Message(m.GetType(), name, args) != null)
+				if (go.activeInHierarchy && Message(m.GetType(), name, args) != null)
 				{
 					received = true;
-					Call(m, name, args);
+					if (Call(m, name, args) is IEnumerator routine) m.StartCoroutine(routine);
 				}
 			if (!received && requireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
 			return received;
