@@ -113,6 +113,7 @@ public class SelectionTests : World
 		SceneLoader.LoadScene("BabyCleaning");
 		Host.Frame();
 		Assert.Equal("None", PlayerPrefs.GetString("babyCleaningLock"));
+		Load("SceneSelection");
 		Button surgery = Make<Button>("Surgery");
 		Make<Locker>("Lock", l => l.lockID = LockID.Surgery, surgery);
 		Host.Frame();
