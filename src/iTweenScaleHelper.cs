@@ -1,29 +1,18 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// While enabled, scales its own object to scale over time after delay; disabling it stops
 /// that tween only.
 /// </summary>
-public class iTweenScaleHelper : MonoBehaviour {
+public class iTweenScaleHelper : iTweenHelper {
 
 	public Vector3 scale=Vector3.one;
-	public float time=1f;
-	public float delay;
-	iTween tween;
 
-	void OnEnable()
-	{
-		iTween.ScaleTo(gameObject,iTween.Hash("x",scale.x,"y",scale.y,"z",scale.z,"time",time,"delay",delay,"easetype",iTween.EaseType.linear));
-		iTween[] tweens=GetComponents<iTween>();
-		tween=tweens[tweens.Length-1];
-	}
+	protected override Vector3 Target { get { return scale; } }
 
-	void OnDisable()
+	protected override void StartTween(Hashtable args)
 	{
-		if(tween)
-		{
-			tween.enabled=false;
-			Destroy(tween);
-		}
+		iTween.ScaleTo(gameObject,args);
 	}
 }
