@@ -66,7 +66,9 @@ public class AdMob : MonoBehaviour
 		#region banner ad request
 		string adUnitId = bannerID;
 
-		// Create a banner with the configured size and position.
+		// Create a banner with the configured size and position, in place of the last one.
+		if (bannerView != null)
+			bannerView.Destroy();
 		bannerView = new BannerView(adUnitId, adSize, adPosition);
 
 		// Register for ad events.

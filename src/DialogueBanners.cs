@@ -66,6 +66,8 @@ public class DialogueBanners : MonoBehaviour {
 		Texture2D texture = new Texture2D (1, 1);
 		WWW www = new WWW (url);
 		yield return www;
+		if (www.error != null)
+			yield break;
 		www.LoadImageIntoTexture (texture);
 		Sprite image = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 		myBanner.overrideSprite = image;

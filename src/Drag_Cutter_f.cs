@@ -63,9 +63,8 @@ public class Drag_Cutter_f : MonoBehaviour
 		ProjectManager.PlaySound (SoundName.dragdrop, false, 0);
 		Cutter_icon.GetComponent<SpriteRenderer> ().enabled = false;
 		Cutter.GetComponent<SpriteRenderer> ().enabled = true;	
-		// The body only touches indication1, so a null indication1 together with a set indication
-		// throws here.
-		if (indication || indication1 != null) {
+		// The body only touches indication1, so only a set indication1 is hidden.
+		if (indication1 != null) {
 			indication1.SetActive (false);
 		}
 	}

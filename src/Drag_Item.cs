@@ -81,7 +81,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 					}
 				} else if (up) {
 
-					if (currentSwip.y < (Screen.height / 4)) {
+					if (currentSwip.y > (Screen.height / 4)) {
 						currentSwip.Normalize ();
 						if (currentSwip.y > 0f && currentSwip.x > -0.5f && currentSwip.x < 0.5f) {
 
@@ -95,9 +95,9 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 						}
 					}
 				} else if (left) {
-					// These checks compare y against a screen-width limit, and only the x sign
-					// after normalising sets the direction.
-					if (currentSwip.y < (Screen.width / 4)) {
+					// Sideways swipes must go farther than a quarter of the screen width, then stay
+					// inside +/-0.5 of straight left or right once normalised.
+					if (currentSwip.x < ((Screen.width / 4) * -1)) {
 						currentSwip.Normalize ();
 						if (currentSwip.x < 0f && currentSwip.y > -0.5f && currentSwip.y <0.5f) {
 							Debug.Log ("left swipe");
@@ -113,12 +113,10 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 				} 
 				else if (right) {
 					Debug.Log ("1");
-					if (currentSwip.y > ((Screen.width / 4) * -1)) {
+					if (currentSwip.x > (Screen.width / 4)) {
 						Debug.Log ("2");
 						currentSwip.Normalize ();
-						// After Normalize every component is already within -1 to 1, so only a
-						// positive x counts here.
-						if (currentSwip.x > 0f && currentSwip.y > -1f && currentSwip.y < 1f) {
+						if (currentSwip.x > 0f && currentSwip.y > -0.5f && currentSwip.y < 0.5f) {
 
 							Debug.Log ("right swipe");
 							if (!inst) {

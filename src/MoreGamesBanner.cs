@@ -158,8 +158,15 @@ public class MoreGamesBanner : MonoBehaviour
 			Texture2D texture = new Texture2D (1, 1);
 			WWW www = new WWW (url);
 			yield return www;
+			if (www.error != null)
+				yield break;
 			www.LoadImageIntoTexture (texture);
 			Sprite image = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
+			// The last download's sprite and texture go, as this one replaces them.
+			if (img.overrideSprite != img.sprite) {
+				Destroy (img.overrideSprite.texture);
+				Destroy (img.overrideSprite);
+			}
 			img.overrideSprite = image;
 
 

@@ -85,8 +85,15 @@ public class MoreGamesForMenu : MonoBehaviour
 			Texture2D texture = new Texture2D (1, 1);
 			WWW www = new WWW (url);
 			yield return www;
+			if (www.error != null)
+				yield break;
 			www.LoadImageIntoTexture (texture);
 			Sprite image = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
+			// The last icon's sprite and texture go, as this one replaces them.
+			if (render.overrideSprite != render.sprite) {
+				Destroy (render.overrideSprite.texture);
+				Destroy (render.overrideSprite);
+			}
 			render.overrideSprite = image;
 		}
 	}

@@ -51,7 +51,7 @@ public class
         {
             s1.soundClip.Play();
         }
-        if (isLoop)
+        if (isLoop && s1.soundClip != null)
         {
             s1.soundClip.loop = true;
         }

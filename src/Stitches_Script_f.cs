@@ -6,12 +6,14 @@ public class Stitches_Script_f : MonoBehaviour
 	public string msg;
 	/// <summary>
 	/// count is static and shared by every stitch instance, so the nine stitches together bring it
-	/// to 9, after which it resets.
+	/// to 9, after which it resets. It starts from 0 each time the scene's stitches start.
 	/// </summary>
 	private static float count;
+	private bool stitched;
 
 	void Start () 
 	{
+		count = 0;
 	}
 	
 	void Update () 
@@ -24,12 +26,15 @@ public class Stitches_Script_f : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Every collision with a msg from "1" to "9" adds one to count, including repeated hits on the
-	/// same stitch.
+	/// The first collision with a msg from "1" to "9" adds one to count; repeated hits on the same
+	/// stitch do not.
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D col)
 	{
 		Stithches.SetActive(true);
+		if(stitched)
+			return;
+		stitched = true;
 		if(msg == "1")
 		{
 			Destroy(GameObject.Find("stitches-layer1"));

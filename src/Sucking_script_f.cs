@@ -8,12 +8,14 @@ public class Sucking_script_f : MonoBehaviour
 	public GameObject nextPacket,CurrentPacket;
 	/// <summary>
 	/// Like the stitch counter, count is static and shared by the four blood spots, so one hit on
-	/// each brings it to 4.
+	/// each brings it to 4. It starts from 0 each time the scene's spots start.
 	/// </summary>
 	private static int count;
+	private bool sucked;
 
 	void Start () 
 	{
+		count = 0;
 	}
 	
 	void Update () 
@@ -31,6 +33,10 @@ public class Sucking_script_f : MonoBehaviour
 		// Both sounds play on every collision, even when msg matches none of the blood names.
 		ProjectManager.PlaySound (SoundName.dragdrop, false, 0) ;
 		ProjectManager.PlaySound (SoundName.blood_sucking, false, 0) ;
+		// Each spot counts once, however often it is hit.
+		if(sucked)
+			return;
+		sucked = true;
 		if(msg == "blood1")
 		{
 			count++;

@@ -10,10 +10,9 @@ public class Transparency0_1 : MonoBehaviour {
 
     private  float r, g, b;
     /// <summary>
-    /// a is static, so every instance shares one value. ZeroToOne builds on whichever instance
-    /// wrote it last, not on its own color.
+    /// Each instance keeps its own a, so ZeroToOne builds on its own color.
     /// </summary>
-    private static float a;
+    private float a;
     public float increaseAlphaBy = 0.2f, decreaseAlphaBy=0.2f, sendMessageAftertime=0.5f;
     public bool sendMessageOnCompletion;
     public GameObject target;
@@ -144,7 +143,7 @@ public class Transparency0_1 : MonoBehaviour {
     }
 
     /// <summary>
-    /// Puts the shared alpha back to the fade's starting value for the next use.
+    /// Puts the alpha back to the fade's starting value for the next use.
     /// </summary>
     private void ResetValues()
     {

@@ -17,6 +17,10 @@ public class particles_script : MonoBehaviour {
 
 	[SerializeField]
 	List<particleclass> particle;
+	/// <summary>
+	/// The copies spawned by Play and PlayParticleAtPos, so that Stop reaches them.
+	/// </summary>
+	List<particleclass> spawned=new List<particleclass>();
 
 	// Use this for initialization
 	void Awake () {
@@ -34,6 +38,7 @@ public class particles_script : MonoBehaviour {
 
 		// Each play spawns a new copy at the origin; copies are not destroyed here.
 		m=Instantiate(p.particles,Vector3.zero,p.particles.transform.rotation) as ParticleSystem;
+		Spawned(m,n);
 
 
 	}
@@ -51,8 +56,10 @@ public class particles_script : MonoBehaviour {
 		
 		p=particle.Find(delegate(particleclass s) { return s.id==n; });
 		
-		// This stops the listed template, not the spawned copies.
+		// This stops the listed template and the spawned copies that are still there.
 		p.particles.Stop();
+		foreach(particleclass copy in spawned.FindAll(delegate(particleclass s) { return s.id==n && s.particles; }))
+			copy.particles.Stop();
 	}
 
 
@@ -67,7 +74,14 @@ public class particles_script : MonoBehaviour {
 		
 		// Instantiated at the given point with z forced to 0.
 		m=Instantiate(p.particles,position,p.particles.transform.rotation) as ParticleSystem;
+		Spawned(m,n);
+	}
 
+	void Spawned(ParticleSystem m,Particle_name n)
+	{
+		// Copies destroyed since, for example by a scene load, are dropped from the list.
+		spawned.RemoveAll(delegate(particleclass s) { return !s.particles; });
+		spawned.Add(new particleclass { particles=m, id=n });
 	}
 
 }

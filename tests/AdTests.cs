@@ -235,9 +235,11 @@ public class AdTests : World
 		var banner = Make<MoreGamesBanner>("Banner", b => { b.bottomBannerImage = bottom; b.dialogBannerImage = dialog; });
 		Host.Frame();
 		banner.Clicked();
-		int first = bottom.overrideSprite.texture.width;
+		Sprite old = bottom.overrideSprite;
+		int first = old.texture.width;
 		Assert.Equal(Host.openedURLs.Last(), first == 10 ? "market://one" : "market://two");
 		Host.Run(10.04f);
+		Assert.False(old);
 		banner.Clicked();
 		Assert.Equal(30 - first, bottom.overrideSprite.texture.width);
 		Assert.Equal(Host.openedURLs.Last(), first == 10 ? "market://two" : "market://one");
@@ -268,7 +270,7 @@ public class AdTests : World
 		var image = Make<Image>("Icon");
 		Make<MoreGamesForMenu>("Menu", m => m.promotionImage = image.gameObject);
 		Host.Frame();
-		int[] shown = Enumerable.Range(0, 7).Select(i => { int w = image.overrideSprite.texture.width; Host.Run(12.04f); return w; }).ToArray();
+		int[] shown = Enumerable.Range(0, 7).Select(i => { Sprite s = image.overrideSprite; Host.Run(12.04f); Assert.False(s || s.texture); return s.texture.width; }).ToArray();
 		int start = shown[0];
 		Assert.Equal(Enumerable.Range(0, 7).Select(i => (start - 1 + i) % 6 + 1).Select(n => n == 3 ? 7 : n), shown);
 		foreach (int item in new[] { 2, 3 })
@@ -299,8 +301,9 @@ public class AdTests : World
 	[Fact]
 	public void ARewardedVideoUnlocksTheItem()
 	{
-		Make<WatchVideo>("RewardedVideoCaller");
 		var (lockObj, parent, indicator) = Locked("Crown");
+		lockObj.RewardedVideoAdCaller();
+		Make<WatchVideo>("RewardedVideoCaller");
 		Assert.False(indicator.activeSelf || parent.GetComponent<BoxCollider2D>().enabled || parent.GetComponent<BoxCollider>().enabled);
 		Assert.False(parent.GetComponent<tk2dButton>().enabled || parent.GetComponent<Button>().interactable || parent.GetComponent<iTweenScaleHelper>().enabled);
 		foreach (ShowResult result in new[] { ShowResult.Skipped, ShowResult.Failed })

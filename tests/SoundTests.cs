@@ -123,15 +123,15 @@ public class ParticleTests : World
 	[Fact]
 	public void ParticlesSpawnByNameAtTheOriginOrAPoint()
 	{
-		particles_script p = Particles();
+		Particles();
 		ProjectManager.playparticles(Particle_name.Task_Complition);
 		Assert.Equal(Vector3.zero, GameObject.Find("Task_Complition(Clone)").transform.position);
 		ProjectManager.play_at_pos(Particle_name.Ending_celebrations, new Vector2(2, 3));
 		Assert.Equal(new Vector3(2, 3, 0), GameObject.Find("Ending_celebrations(Clone)").transform.position);
-		GameObject listed = p.ParticleRef(Particle_name.Task_Complition);
-		listed.GetComponent<ParticleSystem>().Play();
+		var copy = GameObject.Find("Task_Complition(Clone)").GetComponent<ParticleSystem>();
+		copy.Play();
 		ProjectManager.stopparticles(Particle_name.Task_Complition);
-		Assert.False(listed.GetComponent<ParticleSystem>().isPlaying);
+		Assert.False(copy.isPlaying);
 	}
 
 	[Fact]

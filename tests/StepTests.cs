@@ -82,6 +82,7 @@ public class StepTests : Treatment
 		{
 			t.hasBarController = true; t.barController = bar; t.sendMessageOnCompletion = true; t.target = inbox.gameObject; t.message = "Ping";
 		});
+		Dust(Transparency.oneToZero, 1, "Wall");
 		Host.Frame();
 		Hit(fade, "Other");
 		Assert.Equal(0, fade.GetComponent<SpriteRenderer>().color.a);
@@ -240,12 +241,19 @@ public class StepTests : Treatment
 			}
 		}
 		item.down = false;
-		item.right = true;
 		item.scl = new Vector3(2, 2, 1);
-		Press(Vector3.zero);
-		item.OnPointerDown(new PointerEventData());
-		MoveTo(new Vector3(3, 0, 0));
-		Assert.Equal(item.scl, item.move.transform.localScale);
+		foreach (var (dir, x, y) in new[] { ("right", 2, 0), ("left", -2, 0), ("up", 0, 3) })
+		{
+			Set(item, dir, true);
+			Press(Vector3.zero);
+			item.OnPointerDown(new PointerEventData());
+			MoveTo(new Vector3(x / 2f, y / 2f, 0));
+			MoveTo(new Vector3(x + y, y + x, 0));
+			Assert.Null(item.move);
+			MoveTo(new Vector3(x, y, 0));
+			Assert.Equal(item.scl, item.move.transform.localScale);
+			Release();
+		}
 	}
 
 	[Fact]

@@ -225,7 +225,7 @@ public class TreatmentTests : Treatment
 		})).ToArray();
 		Tap(new Vector3(-4, 4, 0));
 		Assert.True(stitches.activeSelf);
-		for (int i = 0; i < 8; i++) Hit(all[i]);
+		for (int i = 0; i < 9; i++) Hit(all[i % 8]);
 		Host.Frame();
 		Assert.Null(GameObject.Find("stitches-layer8"));
 		Assert.NotNull(GameObject.Find("stitches-layer9"));

@@ -248,6 +248,7 @@ namespace UnityEngine
 				DestroyComponent(c, c.gameObject.activeInHierarchy);
 				c.gameObject.components.Remove(c);
 			}
+			else if (!(o is Component)) o.destroyed = true;
 		}
 
 		static void DestroyComponent(Component c, bool active)

@@ -4,7 +4,9 @@ namespace UnityEngine.UI
 	public class Image : MonoBehaviour
 	{
 		public Sprite sprite;
-		public Sprite overrideSprite;
+		Sprite overrideValue;
+		/// <summary>As in Unity, reads the sprite while no override is set.</summary>
+		public Sprite overrideSprite { get => overrideValue != null ? overrideValue : sprite; set => overrideValue = value; }
 	}
 
 	public class Button : MonoBehaviour
