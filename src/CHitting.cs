@@ -60,7 +60,7 @@ public class CHitting : MonoBehaviour
 						Debug.LogError ("Inside Character Type == 4");
 						DProjectManager.isReplay = true;
 						CCAppController.Cbombing = true;
-						objectinstantiate = Instantiate (bomb, transform.position, transform.rotation) as GameObject;
+						objectinstantiate = Instantiate (bomb, transform.position, transform.rotation);
 						gameObject.GetComponentInParent<CGeneratingObjects> ().alreadyGenerate = false;
 						GetComponent<Renderer> ().enabled = false;
 						Debug.LogError ("Application Reloaded");
@@ -77,7 +77,7 @@ public class CHitting : MonoBehaviour
 								CCAppController.Cscore += 5;
 								character = true;
 								anim.SetTrigger ("Scale");
-								inst = Instantiate (charscore, transform.position, transform.rotation) as GameObject;
+								inst = Instantiate (charscore, transform.position, transform.rotation);
 							}
 						}
 						if (characterType == 2) {
@@ -87,7 +87,7 @@ public class CHitting : MonoBehaviour
 								// Needs a scene object named exactly "Timmer" that carries CTimer.
 								GameObject tim = GameObject.Find ("Timmer");
 								tim.GetComponent<CTimer> ().timer += 2;
-								inst = Instantiate (time, transform.position, transform.rotation) as GameObject;
+								inst = Instantiate (time, transform.position, transform.rotation);
 							}
 						}
 						if (characterType == 3) {
@@ -95,7 +95,7 @@ public class CHitting : MonoBehaviour
 								CCAppController.Cscore += 20;
 								coin = true;
 								anim.SetTrigger ("Scale");
-								inst = Instantiate (coinscore, transform.position, transform.rotation) as GameObject;
+								inst = Instantiate (coinscore, transform.position, transform.rotation);
 							}
 						}
 					}

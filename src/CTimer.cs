@@ -44,7 +44,7 @@ public class CTimer : MonoBehaviour
 
 	void OnGUI ()
 	{	
-		testFont.fontSize = (int)CCAppController.getMWidth (35);
+		testFont.fontSize = CCAppController.getMWidth (35);
 		totalTime = secondss;
 		GUI.Label (new Rect (CCAppController.getMWidth (timerPosition.x), CCAppController.getMHeight (timerPosition.y), 0, 0), totalTime, testFont);
 	}

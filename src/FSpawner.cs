@@ -31,8 +31,8 @@ public class FSpawner : MonoBehaviour
 	/// Sixteen slots fit the largest grid, 4 by 4.
 	/// </summary>
 	private GameObject[] spritez= new GameObject[16];
-	private float screenCenterX = (float)Screen.width / 1.888f;//get center of screen
-	private float screenCenterY = (float)Screen.height / 1.6f;
+	private float screenCenterX = Screen.width / 1.888f;//get center of screen
+	private float screenCenterY = Screen.height / 1.6f;
 	private static bool ic;
 
 		private GameObject[] character=new GameObject[2];
@@ -81,10 +81,10 @@ public class FSpawner : MonoBehaviour
 			for (int y1 = 0; y1 < noOfColumns; y1++) {
 				position = Camera.main.ScreenToWorldPoint (new Vector3 (currentPositionX, currentPositionY, 10));
 				if (hitIndex == spriteNoOfIndex) {
-					spritez [spriteNoOfIndex] = Instantiate (character[1], position, Quaternion.identity)as GameObject;
+					spritez [spriteNoOfIndex] = Instantiate (character[1], position, Quaternion.identity);
 					
 				} else {
-					spritez [spriteNoOfIndex] = Instantiate (character[0], position, Quaternion.identity)as GameObject;
+					spritez [spriteNoOfIndex] = Instantiate (character[0], position, Quaternion.identity);
 					
 				}					
 				// Columns are 1.6 sprite widths apart and rows 2.45 sprite heights apart.

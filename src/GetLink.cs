@@ -71,9 +71,9 @@ public class GetLink : MonoBehaviour {
 				
 				// If the server leaves out a key, the indexer throws and the coroutine stops,
 				// leaving the later keys unwritten.
-				PlayerPrefs.SetString ("SwapBanners", ratingDictionary ["SwapBanners"].ToString());
-				PlayerPrefs.SetString ("CanshowPromotionIcons", ratingDictionary ["CanshowPromotionIcons"].ToString());
-				PlayerPrefs.SetString ("CanShowPromotionBanner", ratingDictionary ["CanShowPromotionBanner"].ToString());
+				PlayerPrefs.SetString ("SwapBanners", ratingDictionary ["SwapBanners"]);
+				PlayerPrefs.SetString ("CanshowPromotionIcons", ratingDictionary ["CanshowPromotionIcons"]);
+				PlayerPrefs.SetString ("CanShowPromotionBanner", ratingDictionary ["CanShowPromotionBanner"]);
 				
 
 				switch(ResolutionTypeName)
@@ -107,7 +107,7 @@ public class GetLink : MonoBehaviour {
 		{
 			for (int i = 1; i <= count; i++) {
 				
-				PlayerPrefs.SetString (before + i + after, ratingDictionary [before + i + after].ToString ());			
+				PlayerPrefs.SetString (before + i + after, ratingDictionary [before + i + after]);			
 			}
 				
 			

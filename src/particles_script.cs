@@ -37,7 +37,7 @@ public class particles_script : MonoBehaviour {
 		p=particle.Find(delegate(particleclass s) { return s.id==n; });
 
 		// Each play spawns a new copy at the origin; copies are not destroyed here.
-		m=Instantiate(p.particles,Vector3.zero,p.particles.transform.rotation) as ParticleSystem;
+		m=Instantiate(p.particles,Vector3.zero,p.particles.transform.rotation);
 		Spawned(m,n);
 
 
@@ -73,7 +73,7 @@ public class particles_script : MonoBehaviour {
 		p=particle.Find(delegate(particleclass s) { return s.id==n; });
 		
 		// Instantiated at the given point with z forced to 0.
-		m=Instantiate(p.particles,position,p.particles.transform.rotation) as ParticleSystem;
+		m=Instantiate(p.particles,position,p.particles.transform.rotation);
 		Spawned(m,n);
 	}
 
