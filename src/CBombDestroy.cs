@@ -19,9 +19,7 @@ public class CBombDestroy : MonoBehaviour
 	void Dest()
     {
 
-        GameObject  Effect = GameObject.Find("Timmer");
-
-        Effect.GetComponent<CTimer>().timer = 0.0f;
+        GameObject.Find("Timmer").GetComponent<CTimer>().timer = 0.0f;
         CCAppController.Ctimeover  = true;
         Destroy(this.gameObject);
     }

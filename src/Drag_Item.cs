@@ -134,9 +134,8 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 	void Drags()
 	{
 		if (move != null) {
-			Vector3 mo =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			Vector3 mo1 =  new Vector3(mo.x,mo.y,0);
-			move.transform.position = mo1; 
+			Vector3 mousePos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			move.transform.position = new Vector3(mousePos.x,mousePos.y,0); 
 			// The scroll view turns off while a spawned item follows the pointer, so the list does
 			// not scroll under the drag.
 			srct.enabled = false;

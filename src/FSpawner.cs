@@ -100,9 +100,8 @@ public class FSpawner : MonoBehaviour
 	public void DestroyGameObjects ()
 	{		
 			for (int i = 0; i < spritez.Length; i++) {
-				GameObject scoree = spritez [i];
-				if (scoree != null)
-					Destroy (scoree);
+				if (spritez [i] != null)
+					Destroy (spritez [i]);
 			}
 			if (!CCAppController.Ftimeover) {
 					SpawnGameObjects ();
