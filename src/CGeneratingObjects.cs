@@ -9,8 +9,8 @@ public class CGeneratingObjects : MonoBehaviour
 	public GameObject[] objects;
 	public GameObject parent;
 	private Animator anim;
-	int x;
-	int k;
+	int index;
+	int picks;
 	[HideInInspector]
 	public bool alreadyGenerate;
 	void Awake() {
@@ -31,15 +31,15 @@ public class CGeneratingObjects : MonoBehaviour
 				objects [i].SetActive (false);
 			}
 			parent.SetActive(true);
-			if (k >= 6) {
-				x = Random.Range (3, 4);
-				objects [x].SetActive (true);
+			if (picks >= 6) {
+				index = Random.Range (3, 4);
+				objects [index].SetActive (true);
 				alreadyGenerate = true;
-				k = 0;
+				picks = 0;
 			} else {
-				k++;
-				x = Random.Range (0, 3);
-				objects [x].SetActive (true);
+				picks++;
+				index = Random.Range (0, 3);
+				objects [index].SetActive (true);
 				alreadyGenerate = true;
 			}
 		}

@@ -30,10 +30,10 @@ public class FSpawner : MonoBehaviour
 	/// <summary>
 	/// Sixteen slots fit the largest grid, 4 by 4.
 	/// </summary>
-	private GameObject[] spritez= new GameObject[16];
+	private GameObject[] sprites= new GameObject[16];
 	private float screenCenterX = Screen.width / 1.888f;//get center of screen
 	private float screenCenterY = Screen.height / 1.6f;
-	private static bool ic;
+	private static bool increaseColumn;
 
 		private GameObject[] character=new GameObject[2];
 
@@ -65,10 +65,10 @@ public class FSpawner : MonoBehaviour
 	
 	void SpawnGameObjects ()
 	{	
-		int x=Random.Range(0,10);
+		int pair=Random.Range(0,10);
 		// Every charList entry must hold at least two prefabs: index 0 is the common one and index
 		// 1 the odd one.
-		character=(GameObject[])charList[x];
+		character=(GameObject[])charList[pair];
 		
 		
 		// Starts at the top-left cell; for example, 2 columns of width w start at screenCenterX -
@@ -77,14 +77,14 @@ public class FSpawner : MonoBehaviour
 		float currentPositionY = screenCenterY + ((noOfRows - 1) * spriteHeight);
 		int spriteNoOfIndex = 0;
 		int hitIndex = Random.Range(0,noOfRows*noOfColumns);
-		for (int x1 = 0; x1 < noOfRows; x1++) {
-			for (int y1 = 0; y1 < noOfColumns; y1++) {
+		for (int row = 0; row < noOfRows; row++) {
+			for (int column = 0; column < noOfColumns; column++) {
 				position = Camera.main.ScreenToWorldPoint (new Vector3 (currentPositionX, currentPositionY, 10));
 				if (hitIndex == spriteNoOfIndex) {
-					spritez [spriteNoOfIndex] = Instantiate (character[1], position, Quaternion.identity);
+					sprites [spriteNoOfIndex] = Instantiate (character[1], position, Quaternion.identity);
 					
 				} else {
-					spritez [spriteNoOfIndex] = Instantiate (character[0], position, Quaternion.identity);
+					sprites [spriteNoOfIndex] = Instantiate (character[0], position, Quaternion.identity);
 					
 				}					
 				// Columns are 1.6 sprite widths apart and rows 2.45 sprite heights apart.
@@ -99,9 +99,9 @@ public class FSpawner : MonoBehaviour
 
 	public void DestroyGameObjects ()
 	{		
-			for (int i = 0; i < spritez.Length; i++) {
-				if (spritez [i] != null)
-					Destroy (spritez [i]);
+			for (int i = 0; i < sprites.Length; i++) {
+				if (sprites [i] != null)
+					Destroy (sprites [i]);
 			}
 			if (!CCAppController.Ftimeover) {
 					SpawnGameObjects ();
@@ -122,24 +122,24 @@ public class FSpawner : MonoBehaviour
 		inrow++;
 		if (inrow == 2) {
 			inrow = 0;
-			if (ic) {
+			if (increaseColumn) {
 				if (noOfColumns < 4) {
 					noOfColumns++;
 					
 				}	
-				ic = false;
+				increaseColumn = false;
 			} else {
 				if (noOfRows < 4) {
 					noOfRows++;
 					
 				}
-				ic = true;
+				increaseColumn = true;
 			}
 		}
 	}
 
 	/// <summary>
-	/// Static like ic, so both survive scene loads; Update resets them once time runs out.
+	/// Static like increaseColumn, so both survive scene loads; Update resets them once time runs out.
 	/// </summary>
 	private static int inrow = 1;
 	// Update is called once per frame
@@ -150,7 +150,7 @@ public class FSpawner : MonoBehaviour
 		// Runs every frame after time-out; spawning is skipped then, so only the destroy repeats.
 		if (CCAppController.Ftimeover) {
 			inrow = 1;
-			ic = false;
+			increaseColumn = false;
 			DestroyGameObjects ();
 		}
 	}

@@ -29,7 +29,7 @@ public class OddOneTests : World
 	}
 
 	static GameObject[] Cells(FSpawner s) =>
-		((GameObject[])typeof(FSpawner).GetField("spritez", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s)).Where(g => g).ToArray();
+		((GameObject[])typeof(FSpawner).GetField("sprites", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s)).Where(g => g).ToArray();
 
 	[Fact]
 	public void TheGridHasOneOddCellAndGrowsEverySecondRound()
