@@ -6,10 +6,10 @@ public class Audio : MonoBehaviour
 	{
 		// Destroying a surviving "GamePlayM" and clearing AudioBegin lets SoundInit start its
 		// music again.
-		GameObject thing = GameObject.Find ("GamePlayM");
-		if (thing) {
+		GameObject gamePlayMusic = GameObject.Find ("GamePlayM");
+		if (gamePlayMusic) {
             SoundInit.AudioBegin = false;
-			Destroy (thing);
+			Destroy (gamePlayMusic);
 		}
 	}
 	// Use this for initialization

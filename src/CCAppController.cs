@@ -69,13 +69,13 @@ public class CCAppController : MonoBehaviour
 	{
 		// Keeps this object through scene loads.
 		DontDestroyOnLoad (gameObject);	
-		SrceenScaling ();
+		ScreenScaling ();
 	}
 	
 	/// <summary>
 	/// The design size is 480 x 800.
 	/// </summary>
-	void SrceenScaling ()
+	void ScreenScaling ()
 	{
 		scaleW = Screen.width / 480f;
 		scaleH = Screen.height / 800f;

@@ -4,7 +4,7 @@ public class CTimer : MonoBehaviour
 	public GameObject timeOver;
 	public float timer;
 	public GUIStyle testFont;
-	private string secondss;
+	private string secondsText;
 	public static string totalTime;
 	public Vector2 timerPosition;
 	bool GameEnd;
@@ -36,16 +36,16 @@ public class CTimer : MonoBehaviour
 		}
 		// Truncates toward zero and pads to two digits, so 7.9 shows "07".
 		int seconds = (int)(timer);		
-		secondss = seconds.ToString ();
-		if (secondss.Length == 1) {
-			secondss = "0" + secondss;
+		secondsText = seconds.ToString ();
+		if (secondsText.Length == 1) {
+			secondsText = "0" + secondsText;
 		}
 	}
 
 	void OnGUI ()
 	{	
 		testFont.fontSize = CCAppController.getMWidth (35);
-		totalTime = secondss;
+		totalTime = secondsText;
 		GUI.Label (new Rect (CCAppController.getMWidth (timerPosition.x), CCAppController.getMHeight (timerPosition.y), 0, 0), totalTime, testFont);
 	}
 

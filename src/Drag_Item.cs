@@ -168,16 +168,16 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 						}
 					}
 				}
-				MyElsePart ();
+				MissedDrop ();
 			} else {
-				MyElsePart ();
+				MissedDrop ();
 			}
 		}
 	}
 	/// <summary>
 	/// A missed drop falls under gravity, shrinks and spins, and is removed one second later.
 	/// </summary>
-	void MyElsePart()
+	void MissedDrop()
 	{
 		move.AddComponent<Rigidbody>();
 		move.GetComponent<Rigidbody>().AddForce(- transform.forward*10);

@@ -20,7 +20,7 @@ public class GetLink : MonoBehaviour {
 
 		WWW www;
 		
-		Dictionary<string, string> ratingDictionary = new Dictionary<string, string>();
+		Dictionary<string, string> promotionSettings = new Dictionary<string, string>();
 		
 		
 		// Use this for initialization
@@ -65,15 +65,15 @@ public class GetLink : MonoBehaviour {
 			// If the request fails, nothing is written and earlier values stay in PlayerPrefs.
 			if (string.IsNullOrEmpty(www.error))
 			{
-				ratingDictionary = manipulateXMLString(www.text);
+				promotionSettings = manipulateXMLString(www.text);
 				
 				
 				
 				// If the server leaves out a key, the indexer throws and the coroutine stops,
 				// leaving the later keys unwritten.
-				PlayerPrefs.SetString ("SwapBanners", ratingDictionary ["SwapBanners"]);
-				PlayerPrefs.SetString ("CanshowPromotionIcons", ratingDictionary ["CanshowPromotionIcons"]);
-				PlayerPrefs.SetString ("CanShowPromotionBanner", ratingDictionary ["CanShowPromotionBanner"]);
+				PlayerPrefs.SetString ("SwapBanners", promotionSettings ["SwapBanners"]);
+				PlayerPrefs.SetString ("CanshowPromotionIcons", promotionSettings ["CanshowPromotionIcons"]);
+				PlayerPrefs.SetString ("CanShowPromotionBanner", promotionSettings ["CanShowPromotionBanner"]);
 				
 
 				switch(ResolutionTypeName)
@@ -107,7 +107,7 @@ public class GetLink : MonoBehaviour {
 		{
 			for (int i = 1; i <= count; i++) {
 				
-				PlayerPrefs.SetString (before + i + after, ratingDictionary [before + i + after]);			
+				PlayerPrefs.SetString (before + i + after, promotionSettings [before + i + after]);			
 			}
 				
 			

@@ -28,9 +28,9 @@ public class Marker_Script_f : MonoBehaviour
 
     void OnMouseDrag()
     {
-        Vector3 v3 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, distance);
+        Vector3 mousePoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, distance);
         ProjectManager.PlaySound(SoundName.marker, false, 0);
-        Vector3 pos = Camera.main.ScreenToWorldPoint(v3);
+        Vector3 pos = Camera.main.ScreenToWorldPoint(mousePoint);
 
         // Clamp's lower bound is the current x, so the marker only moves toward posX and never
         // back. posX must lie at or right of the start.
