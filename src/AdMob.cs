@@ -68,7 +68,7 @@ public class AdMob : MonoBehaviour
 
 		// Create a banner with the configured size and position, in place of the last one.
 		if (bannerView != null)
-			bannerView.Destroy();
+			DestroyBanner();
 		bannerView = new BannerView(adUnitId, adSize, adPosition);
 
 		// Register for ad events.

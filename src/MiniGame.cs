@@ -121,7 +121,7 @@ public class MiniGame : MonoBehaviour
 
     public void WatchVideoCaller()
     {
-        if (GameObject.Find("RewardedVideoCaller") && GameObject.Find("RewardedVideoCaller").activeInHierarchy)
+        if (GameObject.Find("RewardedVideoCaller"))
         {
             // The name is saved under ObjectToFind before the ad is requested.
             PlayerPrefs.SetString("ObjectToFind", gameObject.name);

@@ -83,7 +83,7 @@ public class WatchVideoCaller : MonoBehaviour
 
         public void RewardedVideoAdCaller()
         {
-                if (GameObject.Find("RewardedVideoCaller") && GameObject.Find("RewardedVideoCaller").activeInHierarchy)
+                if (GameObject.Find("RewardedVideoCaller"))
                 {
                         // This object's name is stored before the ad is requested, so it is in
                         // place when ShowRewardedAd runs.
